@@ -5,7 +5,6 @@ using Facebook.Unity;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using PlayFab.ClientModels;
-using UnityEngine.Advertisements;
 
 public class sled : MonoBehaviour
 {
