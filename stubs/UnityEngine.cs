@@ -35,8 +35,8 @@ namespace UnityEngine
 				Component made = (Component)c.MemberwiseClone();
 				made.gameObject = copy;
 				copy.components.Add(made);
-				Engine.call(made, "Awake");
 			}
+			foreach (Component c in copy.components) Engine.call(c, "Awake");
 			return copy as T;
 		}
 	}
@@ -225,7 +225,11 @@ namespace UnityEngine
 			scene = name;
 			builder(name);
 			List<Component> fresh = live().FindAll(c => !c.awoken);
-			foreach (Component c in fresh) call(c, "Awake");
+			foreach (Component c in fresh)
+			{
+				c.awoken = true;
+				call(c, "Awake");
+			}
 			foreach (Component c in fresh) if (c.gameObject) call(c, "Start");
 		}
 
@@ -270,7 +274,6 @@ namespace UnityEngine
 
 		internal static void call(Component c, string method)
 		{
-			if (method == "Awake") c.awoken = true;
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			try { m?.Invoke(c, null); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }

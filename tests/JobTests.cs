@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/jobs.md, then the rules that the jobs rest on. Each starts from a
-/// fresh load with cleared PlayerPrefs and drives the game through the example's commands.
+/// One test a job of shared/jobs.md. Each starts from a fresh load with cleared PlayerPrefs and
+/// drives the game through the example's commands; RuleTests shares these helpers.
 /// </summary>
 public class JobTests
 {

@@ -1,15 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static JobTests;
 
 /// <summary>
 /// The rules and branches that the jobs rest on, through the same fresh loads and commands.
 /// </summary>
 public class RuleTests
 {
-
-	static sled load(params (string key, object value)[] prefs) { return JobTests.load(prefs); }
-	static string run(params string[] lines) { return JobTests.run(lines); }
 
 	[Theory]
 	[InlineData(49.9f)]
@@ -21,9 +19,9 @@ public class RuleTests
 	public void unlocksStartAtTheirThresholds(float highScore)
 	{
 		sled s = load(("highScore", highScore));
-		Assert.Equal(highScore >= 50f, JobTests.lit(s.fifty));
-		Assert.Equal(highScore >= 150f, JobTests.lit(s.oneFifty));
-		Assert.Equal(highScore >= 250f, JobTests.lit(s.twoFifty));
+		Assert.Equal(highScore >= 50f, lit(s.fifty));
+		Assert.Equal(highScore >= 150f, lit(s.oneFifty));
+		Assert.Equal(highScore >= 250f, lit(s.twoFifty));
 		run("sledColorFunc 1", "superSledToggle", "freeGas");
 		Assert.Equal(highScore >= 50f ? 1 : 0, PlayerPrefs.GetInt("sledColor"));
 		Assert.Equal(highScore >= 250f ? 1 : 0, PlayerPrefs.GetInt("superSled"));
@@ -54,7 +52,7 @@ public class RuleTests
 		load(("highScore", 10f));
 		run("braapOnPress", "step", "set braapMeter 60", "set crashed true", "step", "set braapMeter 90", "step");
 		Assert.Equal(60f, PlayerPrefs.GetFloat("highScore"));
-		Assert.Equal("60.0", JobTests.find<Text>("highScoreString").text);
+		Assert.Equal("60.0", find<Text>("highScoreString").text);
 	}
 
 	[Fact]
