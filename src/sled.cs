@@ -428,7 +428,10 @@ public class sled : MonoBehaviour
 				gasTimerMins = gasTimer / 60;
 				gasTimerString.text = gasTimerMins.ToString("F" + 1);
 			}
-			gasTimerString.text = gasTimer.ToString("F" + 1);
+			else
+			{
+				gasTimerString.text = gasTimer.ToString("F" + 1);
+			}
 
 
 			// On desktop, the keys overwrite the touch-button state on every physics step.
@@ -714,7 +717,8 @@ public class sled : MonoBehaviour
 
 					if (highScore > greatestBraapEver)
 					{
-						PlayerPrefs.SetFloat("greatestBraapEver", braapMeter);
+						greatestBraapEver = highScore;
+						PlayerPrefs.SetFloat("greatestBraapEver", highScore);
 					}
 
 
@@ -722,11 +726,9 @@ public class sled : MonoBehaviour
 
                 if (!crashPopupBool)
                 {
-                    WaitFor(1.2f);
+                    StartCoroutine(WaitFor(1.2f));
 
-                    crashPopup.transform.position = centerParent.transform.position;
                     crashPopupBool = true;
-                    Debug.Log("crashed and popup moved");
                 }
 
 
@@ -975,17 +977,18 @@ public class sled : MonoBehaviour
 	{
 		if (!crashPopupBool)
 		{
-			WaitFor(1.2f);
+			StartCoroutine(WaitFor(1.2f));
 
-			crashPopup.transform.position = centerParent.transform.position;
 			crashPopupBool = true;
-			Debug.Log("crashed and popup moved");
 		}
 	}
 
+	// The crash popup moves into view after the wait.
 	IEnumerator WaitFor(float duration)
 	{
 		yield return new WaitForSecondsRealtime(duration);
+		crashPopup.transform.position = centerParent.transform.position;
+		Debug.Log("crashed and popup moved");
 	}
 
 

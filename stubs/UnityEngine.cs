@@ -2,6 +2,7 @@
 // scene objects, a fixed physics step (mass 1, one Euler step) and the loop that loads and steps the
 // scene that the host builds.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -78,7 +79,14 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
 
-	public class MonoBehaviour : Component { }
+	public class MonoBehaviour : Component
+	{
+		// Runs the routine to its first yield now; the engine resumes it on later steps.
+		public void StartCoroutine(IEnumerator routine)
+		{
+			if (routine.MoveNext()) Engine.routines.Add((this, routine));
+		}
+	}
 
 	public class Transform : Component
 	{
@@ -204,18 +212,23 @@ namespace UnityEngine
 		public Color color = new Color(1f, 1f, 1f, 1f);
 	}
 
+	// Real time here is the engine's clock, which each step moves on by one fixed step.
 	public class WaitForSecondsRealtime
 	{
-		public WaitForSecondsRealtime(float seconds) { }
+		internal readonly float until;
+		public WaitForSecondsRealtime(float seconds) { until = Engine.clock + seconds; }
 	}
 
 	// The engine's loop: a load runs the host's builder, then Awake and Start on the new components;
-	// a step runs FixedUpdate, the physics step, Update and LateUpdate. A load asked for within a
-	// frame (a step or a press) happens at the frame's end.
+	// a step runs FixedUpdate, the physics step, Update, the coroutines that are due and LateUpdate.
+	// A load asked for within a frame (a step or a press) happens at the frame's end, and a
+	// coroutine ends with its object.
 	public static class Engine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		public static Action<string> builder;
+		internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
+		internal static float clock;
 		internal static string scene, pending;
 		static bool inFrame;
 
@@ -250,7 +263,14 @@ namespace UnityEngine
 			Frame(() => {
 				each("FixedUpdate");
 				foreach (Component c in live()) if (c is Rigidbody2D rb) rb.step();
+				clock += Time.deltaTime;
 				each("Update");
+				routines.RemoveAll(r => !r.owner.gameObject);
+				foreach (var r in routines.ToArray())
+				{
+					if (r.routine.Current is WaitForSecondsRealtime wait && clock < wait.until) continue;
+					if (!r.routine.MoveNext()) routines.Remove(r);
+				}
 				each("LateUpdate");
 			});
 		}

@@ -166,7 +166,7 @@ public class JobTests
 		run("braapButtonFunction", "step 5", "set braapMeter 160", "set crashed true");
 		Assert.True(impact(run("step")));
 		Assert.Equal(new Vector2(0f, 0f), velocity(s));
-		Assert.Equal(s.centerParent.transform.position, s.crashPopup.transform.position);
+		Assert.NotEqual(s.centerParent.transform.position, s.crashPopup.transform.position);
 		Assert.Equal("160.0", s.popupScoreString.text);
 		Assert.True(lit(s.fifty) && lit(s.gascanButton) && !lit(s.twoFifty));
 		Assert.Equal(160f, PlayerPrefs.GetFloat("highScore"));
@@ -176,6 +176,9 @@ public class JobTests
 		run("step 20");
 		Assert.Equal(120f, PlayerPrefs.GetFloat("gasTimer"));
 		Assert.Equal(0f, s.GetComponent<AudioSource>().volume);
+		Assert.NotEqual(s.centerParent.transform.position, s.crashPopup.transform.position);
+		run("step 40");
+		Assert.Equal(s.centerParent.transform.position, s.crashPopup.transform.position);
 	}
 
 	[Fact]
