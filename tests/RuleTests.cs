@@ -1,10 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static JobTests;
+using static GameTests;
 
 /// <summary>
-/// The rules and branches that the jobs rest on, through the same fresh loads and commands.
+/// The rules and branches that the game rests on, through the same fresh loads and commands.
 /// </summary>
 public class RuleTests
 {

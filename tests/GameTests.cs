@@ -7,10 +7,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/jobs.md. Each starts from a fresh load with cleared PlayerPrefs and
-/// drives the game through the example's commands; RuleTests shares these helpers.
+/// One test for each thing the player does. Each starts from a fresh load with cleared
+/// PlayerPrefs and drives the game through the example's commands; RuleTests shares these helpers.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 
 	internal static sled load(params (string key, object value)[] prefs)
