@@ -5,7 +5,7 @@ public class track : MonoBehaviour
 
     public float braapPower = 10f;
 
-    private bool space;
+    private bool dKeyDown;
 
 
     // Use this for initialization
@@ -20,11 +20,11 @@ public class track : MonoBehaviour
         // Input is read every frame in Update and acted on in FixedUpdate.
         if (Input.GetKey(KeyCode.D))
         {
-            space = true;
+            dKeyDown = true;
         }
         else
         {
-            space = false;
+            dKeyDown = false;
         }
     }
 
@@ -34,7 +34,7 @@ public class track : MonoBehaviour
 
         Rigidbody2D rb = GetComponent<Rigidbody2D>();
 
-        if (space)
+        if (dKeyDown)
         {
             // Pushes along the object's right axis while D is held.
             rb.AddForce(transform.right * braapPower);
