@@ -166,7 +166,7 @@ public class sled : MonoBehaviour
 	private Animator anim;
 
 	private bool crashSound;
-	private int num;
+	private int crashClipIndex;
 	private bool tempBraap;
 	private bool tempMusic;
 
@@ -612,12 +612,12 @@ public class sled : MonoBehaviour
 					if (!braapMute)
 					{
 						// The integer Random.Range excludes its upper bound, giving 0, 1 or 2.
-						num = Random.Range(0, 3);
-						if (num == 0)
+						crashClipIndex = Random.Range(0, 3);
+						if (crashClipIndex == 0)
 						{
 							AudioSource.PlayClipAtPoint(mirror, transform.position);
 						}
-						else if (num == 1)
+						else if (crashClipIndex == 1)
 						{
 							AudioSource.PlayClipAtPoint(snap, transform.position);
 						}
