@@ -22,7 +22,7 @@ public class FacebookAndPlayFabManager : MonoBehaviour
 		}
 	}
 
-	public void UpdateBraapScoreTest(int score)
+	public void UpdateBraapScore(int score)
 	{
 		List<StatisticUpdate> statistics = new List<StatisticUpdate> { new StatisticUpdate { StatisticName = "braapScore", Value = score } };
 		PlayFabClientAPI.UpdatePlayerStatistics(new UpdatePlayerStatisticsRequest { Statistics = statistics }, result => Debug.Log("braapScore sent: " + score), playFabError);

@@ -709,7 +709,7 @@ public class sled : MonoBehaviour
 					highScoreString.text = braapMeter.ToString("F" + 1);
 					if (fbManager.GetComponent<SampleScene>().loggedIn)
 					{
-						FacebookAndPlayFabManager.GetComponent<FacebookAndPlayFabManager>().UpdateBraapScoreTest((int) braapMeter);
+						FacebookAndPlayFabManager.GetComponent<FacebookAndPlayFabManager>().UpdateBraapScore((int) braapMeter);
 					}
 
 					scoreSet = true;
