@@ -28,7 +28,7 @@ public class FacebookAndPlayFabManager : MonoBehaviour
 		PlayFabClientAPI.UpdatePlayerStatistics(new UpdatePlayerStatisticsRequest { Statistics = statistics }, result => Debug.Log("braapScore sent: " + score), playFabError);
 	}
 
-	void playFabError(PlayFabError error)
+	public void playFabError(PlayFabError error)
 	{
 		Debug.Log(error.GenerateErrorReport());
 	}

@@ -44,7 +44,7 @@ public class SampleScene : MonoBehaviour
 			Debug.Log("Facebook login failed: " + result.Error);
 			return;
 		}
-		PlayFabClientAPI.LoginWithFacebook(new LoginWithFacebookRequest { AccessToken = result.AccessToken.TokenString, CreateAccount = true }, playFabLoginResult, playFabError);
+		PlayFabClientAPI.LoginWithFacebook(new LoginWithFacebookRequest { AccessToken = result.AccessToken.TokenString, CreateAccount = true }, playFabLoginResult, GetComponent<FacebookAndPlayFabManager>().playFabError);
 	}
 
 	void playFabLoginResult(LoginResult result)
@@ -52,11 +52,6 @@ public class SampleScene : MonoBehaviour
 		loggedIn = true;
 		hideLoggedOutPanel();
 		GetComponent<FacebookAndPlayFabManager>().GetStatistics();
-	}
-
-	void playFabError(PlayFabError error)
-	{
-		Debug.Log(error.GenerateErrorReport());
 	}
 
 	public void hideLoggedOutPanel()
